@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StartGradualChange : MonoBehaviour
+{
+    float Alhpa = 1.0f;//背景Alpha值
+    void Start()
+    {
+    }
+
+
+    void Update()
+    {
+        transform.GetComponent<Image>().color = new Color(0, 0, 0, Alhpa -= 0.005f);
+        if (Alhpa <= 0)
+        {
+            this.enabled = false;
+            transform.gameObject.SetActive(false);
+            transform.GetComponent<LinkScene>().enabled = true;
+
+        }
+    }
+}

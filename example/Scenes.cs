@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     /// <summary>The distractors' materials, at Materials/CuoWu/ and in each level's CreatePinTu.</summary>
-    public static readonly Material[] CuoWu = { new Material("CuoWu1"), new Material("CuoWu2") };
+    static readonly Material[] CuoWu = { new Material("CuoWu1"), new Material("CuoWu2") };
 
     /// <summary>Puts the assets at their Resources paths and builds each scene as it loads.</summary>
     public static void Setup()

@@ -196,6 +196,7 @@ namespace UnityEngine
             {
                 foreach (MonoBehaviour b in behaviours.ToList())
                 {
+                    // Start runs once, before the first Update; Update and LateUpdate only after it.
                     if (b.IsGone || !b.enabled || !b.owner.activeInHierarchy || b.started == (step == "Start"))
                     {
                         continue;

@@ -8,8 +8,6 @@ using Xunit;
 
 public class HubTests
 {
-    static string Completed(string name, Vector3 at) => Play.Loose(name, at).Replace("<P ", "<Hua1 ");
-
     [Fact]
     public void TheSplashFadesWhiteInAndOutThenLoadsTheHub()
     {
@@ -28,7 +26,7 @@ public class HubTests
     {
         Play.Fresh();
         Play.Write("Scene3", "", "<P name=\"5\" WeiZhi=\"9\" Direction=\"2\" />",
-            Completed("Scene1", new Vector3(-2, 1, 3)) + Completed("Scene2", new Vector3(0, 0, -3)));
+            Play.Completed("Scene1", new Vector3(-2, 1, 3)) + Play.Completed("Scene2", new Vector3(0, 0, -3)));
         Play.Load("Scene0");
         Transform second = Play.Find("CompletedJigsawPuzzle/Scene2").transform;
         Assert.True(Play.Find("CompletedJigsawPuzzle/Scene1").transform.position == new Vector3(-2, 1, 3));
@@ -49,7 +47,7 @@ public class HubTests
     public void ClickingThePanelSavesAndFadesIntoItsLevelOnlyOnceTheBlackIsFull()
     {
         Play.Fresh();
-        Play.Write("Scene2", "", "", Completed("Scene1", new Vector3(0, 0, 1)));
+        Play.Write("Scene2", "", "", Play.Completed("Scene1", new Vector3(0, 0, 1)));
         Play.Load("Scene0");
         Play.Find("CompletedJigsawPuzzle/Scene1").transform.position = new Vector3(0, 2, 2);
         Play.Do("look LinkMod/Scene2", "press");
@@ -64,7 +62,7 @@ public class HubTests
     public void AFinishedPuzzleHeldComesNearAndLoadsItsLevelAndAClickPutsItBack()
     {
         Play.Fresh();
-        Play.Write("Scene2", "", "", Completed("Scene1", new Vector3(0, 0, 1)));
+        Play.Write("Scene2", "", "", Play.Completed("Scene1", new Vector3(0, 0, 1)));
         Play.Load("Scene0");
         Play.Click("CompletedJigsawPuzzle/Scene1");
         Assert.NotNull(Play.Find("CompletedJigsawPuzzle/Scene1"));

@@ -74,12 +74,15 @@ public static class Play
             + $"<PaletteUpJigsawPuzzle>{board}</PaletteUpJigsawPuzzle><NewScene Scene=\"{newScene}\" /></Root>");
     }
 
-    /// <summary>A saved loose piece, or a finished puzzle (Scene1 ...), turned 45 degrees.</summary>
+    /// <summary>A saved loose piece, turned 45 degrees.</summary>
     public static string Loose(string name, Vector3 at, string material = "Scene1")
     {
         Quaternion r = Quaternion.Euler(0, 180, 45);
         return $"<P name=\"{name}\" px=\"{at.x}\" py=\"{at.y}\" pz=\"{at.z}\" rx=\"{r.x}\" ry=\"{r.y}\" rz=\"{r.z}\" rw=\"{r.w}\" Material=\"{material}\" />";
     }
+
+    /// <summary>A saved finished puzzle, as Reserve2.thisReserve1 writes it.</summary>
+    public static string Completed(string name, Vector3 at) => Loose(name, at).Replace("<P ", "<Hua1 ");
 
     /// <summary>Saved board pieces: piece n in slot n facing up, for each n given.</summary>
     public static string Board(params int[] slots)

@@ -98,7 +98,7 @@ public class SaveTests
         Play.Frames(170);
         Assert.Equal("Scene0", Play.Scene);
 
-        Play.Write("Scene2", "", "", Play.Loose("Scene1", Vector3.one).Replace("<P ", "<Hua1 "));
+        Play.Write("Scene2", "", "", Play.Completed("Scene1", Vector3.one));
         Play.Load("Scene0");
         Play.Find("CompletedJigsawPuzzle/Scene1").transform.position = new Vector3(4, 0, 0);
         Play.Do("out");
@@ -114,7 +114,7 @@ public class SaveTests
         Assert.Null(Play.Find("QuitDialog"));
         Assert.False(Application.quitting);
 
-        Play.Write("Scene2", "", "", Play.Loose("Scene1", Vector3.one).Replace("<P ", "<Hua1 "));
+        Play.Write("Scene2", "", "", Play.Completed("Scene1", Vector3.one));
         Play.Load("Scene0");
         Play.Find("CompletedJigsawPuzzle/Scene1").transform.position = new Vector3(4, 0, 0);
         Play.Do("look QuitDialog/Quit", "press");

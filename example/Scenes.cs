@@ -167,7 +167,7 @@ public static class Scenes
         return camera;
     }
 
-    /// <summary>Five audio sources, and the sky: a large box around the player.</summary>
+    /// <summary>Five audio sources, and the sky: six thin boxes, walls 50 units off the player on each side.</summary>
     static GameObject Audio()
     {
         GameObject audio = Make("Audio");
@@ -175,7 +175,15 @@ public static class Scenes
         {
             audio.AddComponent<AudioSource>();
         }
-        Box(Make("Sky"), "Sky").size = new Vector3(100, 100, 100);
+        GameObject sky = Make("Sky");
+        sky.tag = "Sky";
+        Vector3[] axes = { new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1) };
+        for (int i = 0; i < 6; i++)
+        {
+            BoxCollider wall = sky.AddComponent<BoxCollider>();
+            wall.center = axes[i % 3] * (i < 3 ? 50 : -50);
+            wall.size = Vector3.one * 100 - axes[i % 3] * 99;
+        }
         return audio;
     }
 

@@ -77,7 +77,10 @@ public class ScriptTests
         Play.Camera.transform.rotation = Quaternion.Euler(-80, 0, 0);
         Play.Frames(1);
         Assert.Equal((0.01f, 2f), (reticle.localScale.x, reticle.localPosition.z));
-        Play.Find("Sky").GetComponent<BoxCollider>().enabled = false;
+        foreach (BoxCollider wall in Play.Find("Sky").GetComponents<BoxCollider>())
+        {
+            wall.enabled = false;
+        }
         Play.Frames(1);
         Assert.Equal((0.015f, 2f), (reticle.localScale.x, reticle.localPosition.z));
     }
@@ -86,7 +89,6 @@ public class ScriptTests
     public void TheHoverEffectFollowsTheAimOnAPiece()
     {
         Play.Fresh();
-        Play.Write("Scene1", Play.Loose("3", new Vector3(0, 0, -5)));
         Play.Load("Scene1");
         Play.Do("look 24/3");
         Assert.Equal("ParticleSystem(Clone)", Play.Find("24/3").transform.GetChild(2).name);

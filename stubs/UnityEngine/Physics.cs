@@ -33,8 +33,8 @@ namespace UnityEngine
     public static class Physics
     {
         /// <summary>
-        /// Hits the nearest enabled box on an active object of the scene. A ray that starts inside a
-        /// box hits it where it leaves.
+        /// Hits the nearest enabled box on an active object of the scene. As in Unity, a box that the
+        /// ray starts inside is not hit.
         /// </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
@@ -74,8 +74,8 @@ namespace UnityEngine
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            distance = near >= 0 ? near : far;
-            return near <= far && far >= 0;
+            distance = near;
+            return near <= far && near >= 0;
         }
     }
 }

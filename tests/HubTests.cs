@@ -25,7 +25,7 @@ public class HubTests
     public void TheHubShowsTheFinishedPuzzlesAndTheNextLevelOrTheTrophy()
     {
         Play.Fresh();
-        Play.Write("Scene3", "", "<P name=\"5\" WeiZhi=\"9\" Direction=\"2\" />",
+        Play.Write("Scene3", "", "<P name=\"5\" WeiZhi=\"9\" Direction=\"2\" /><P name=\"GanRao8\" WeiZhi=\"1\" Direction=\"1\" />",
             Play.Completed("Scene1", new Vector3(-2, 1, 3)) + Play.Completed("Scene2", new Vector3(0, 0, -3)));
         Play.Load("Scene0");
         Transform second = Play.Find("CompletedJigsawPuzzle/Scene2").transform;
@@ -35,6 +35,7 @@ public class HubTests
         Transform piece = Play.Find("LinkMod/Scene3/Slots/9/5").transform;
         Assert.Equal(2, piece.GetComponent<Direction>().DirectionMod);
         Assert.Equal("Scene3 (Instance)", piece.GetChild(1).GetComponent<Renderer>().material.name);
+        Assert.NotNull(Play.Find("LinkMod/Scene3/Slots/1/GanRao8"));
         Assert.Null(Play.Find("JiangBei"));
 
         Play.Write("Scene16");

@@ -50,7 +50,7 @@ public class LevelTests
     {
         Play.Fresh();
         Play.Write("Scene1", Play.Loose("3", new Vector3(1, 2, -6)) + Play.Loose("GanRao5", new Vector3(-5, 0, 1), "CuoWu2"),
-            "<P name=\"4\" WeiZhi=\"10\" Direction=\"3\" Material=\"Scene1\" />");
+            "<P name=\"4\" WeiZhi=\"10\" Direction=\"3\" Material=\"Scene1\" /><P name=\"GanRao8\" WeiZhi=\"1\" Direction=\"1\" Material=\"CuoWu1\" />");
         Play.Load("Scene1");
 
         Assert.Equal(2, Loose.childCount);
@@ -63,6 +63,7 @@ public class LevelTests
         Assert.Equal(("PinBanShang", 3), (placed.tag, placed.GetComponent<Direction>().DirectionMod));
         Assert.True(placed.position == Play.Find(Play.Slot(10)).transform.position);
         Assert.Equal(180, placed.localRotation.eulerAngles.z, 2);
+        Assert.Equal("CuoWu1 (Instance)", Play.Find(Play.Slot(1) + "/GanRao8").transform.GetChild(1).GetComponent<Renderer>().material.name);
     }
 
     [Fact]

@@ -109,7 +109,7 @@ public class CreatePinTu : MonoBehaviour
             {
                 XmlNode siglenode = PaletteUpNodeList.Item(i);
                 GameObject PintuPrefab;
-                PintuPrefab = Resources.Load("Prefabs/PinTu24/" + ((XmlElement)siglenode).GetAttributeNode("name").InnerText) as GameObject;
+                PintuPrefab = Resources.Load((((XmlElement)siglenode).GetAttributeNode("name").InnerText.Length < 3 ? "Prefabs/PinTu24/" : "Prefabs/GanRao/") + ((XmlElement)siglenode).GetAttributeNode("name").InnerText) as GameObject;
                 float huoquzhiX;
                 if (((XmlElement)siglenode).GetAttributeNode("Direction").InnerText == "1")
                 {

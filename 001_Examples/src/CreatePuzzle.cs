@@ -62,7 +62,7 @@ public class CreatePuzzle : MonoBehaviour
                 {
                     // 用于生成上方栏目的拼图
                     XmlNode siglenode = PaletteUpJigsawPuzzleNode.Item(i);
-                    GameObject PintuPrefab = Resources.Load("Prefabs/PinTu24/" + ((XmlElement)siglenode).GetAttributeNode("name").InnerText) as GameObject;
+                    GameObject PintuPrefab = Resources.Load((((XmlElement)siglenode).GetAttributeNode("name").InnerText.Length < 3 ? "Prefabs/PinTu24/" : "Prefabs/GanRao/") + ((XmlElement)siglenode).GetAttributeNode("name").InnerText) as GameObject;
                     float huoquzhiX;
                     if (((XmlElement)siglenode).GetAttributeNode("Direction").InnerText == "1")
                     {

@@ -176,11 +176,10 @@ public static class Scenes
             audio.AddComponent<AudioSource>();
         }
         GameObject sky = Make("Sky");
-        sky.tag = "Sky";
         Vector3[] axes = { new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1) };
         for (int i = 0; i < 6; i++)
         {
-            BoxCollider wall = sky.AddComponent<BoxCollider>();
+            BoxCollider wall = Box(sky, "Sky");
             wall.center = axes[i % 3] * (i < 3 ? 50 : -50);
             wall.size = Vector3.one * 100 - axes[i % 3] * 99;
         }

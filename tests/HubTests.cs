@@ -2,6 +2,7 @@
  * Tests of the splash and the hub, and of the fades between scenes: LinkScene00, CreatePuzzle,
  * Scene0LinkScene, LoadCompletedJigsawPuzzle, LinkScene and StartGradualChange.
  */
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -62,7 +63,7 @@ public class HubTests
     [Fact]
     public void AFinishedPuzzleHeldComesNearAndLoadsItsLevelAndAClickPutsItBack()
     {
-        Play.Fresh();
+        string save = Play.Fresh();
         Play.Write("Scene2", "", "", Play.Completed("Scene1", new Vector3(0, 0, 1)));
         Play.Load("Scene0");
         Play.Click("CompletedJigsawPuzzle/Scene1");
@@ -80,7 +81,10 @@ public class HubTests
         Play.Frames(125);
         Assert.Equal("Scene1", Play.Find("Main Camera/LinkSceneObj/Fade").GetComponent<LinkScene>().LoadOldScene);
         Assert.Equal("Scene1", Play.Saved("CompletedJigsawPuzzle").ChildNodes[0].Attributes["name"].Value);
-        Play.Frames(170);
+        File.SetLastWriteTimeUtc(save, System.DateTime.UnixEpoch);
+        Play.Frames(1);
+        Assert.Equal(System.DateTime.UnixEpoch, File.GetLastWriteTimeUtc(save));
+        Play.Frames(169);
         Assert.Equal("Scene1", Play.Scene);
     }
 

@@ -86,13 +86,23 @@ public class LevelTests
 
         Play.Drop("2", 2, 1);
         Assert.Equal(0, Play.Find(Play.Slot(2)).transform.childCount);
-        Play.Camera.transform.rotation = Quaternion.Euler(-80, 0, 0);
+        Transform camera = Play.Camera.transform;
+        camera.position = new Vector3(1, 2, 0);
+        camera.rotation = Quaternion.Euler(-80, 0, 0);
         Play.Frames(1);
         Assert.Equal("24", Play.Find("24/2")?.transform.parent.name);
+        Assert.True(Play.Find("24/2").transform.position == camera.position + camera.forward * 3);
+
+        Play.Do("look " + Play.Slot(1) + "/1", "press");
+        camera.rotation = Quaternion.Euler(-80, 0, 0);
+        Play.Frames(15);
+        Play.Do("release");
+        Assert.Equal(("24", "PinTu"), (piece.parent.name, piece.tag));
+        Assert.True(piece.position == camera.position + camera.forward * 3);
 
         Play.Do("look 24/8", "press");
         Play.Frames(15);
-        Play.Camera.transform.rotation = Quaternion.Euler(-80, 0, 0);
+        camera.rotation = Quaternion.Euler(-80, 0, 0);
         Play.Do("release");
         Assert.Equal(("24", "PinTu"), (Play.Find("24/8").transform.parent.name, Play.Find("24/8").tag));
     }

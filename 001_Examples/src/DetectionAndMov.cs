@@ -125,7 +125,7 @@ public class DetectionAndMov : MonoBehaviour {
                         LockObj.transform.LookAt(MiaoZhun.transform);
                         LockObj.transform.eulerAngles = new Vector3(LockObj.transform.eulerAngles.x, LockObj.transform.eulerAngles.y, AngleZ);
 
-                        MiaoZhun.transform.parent = MiaoZhun.transform;
+                        pPinTu.transform.parent = MiaoZhun.transform;
                         Debug.Log("FUCKPINTU");
                         /*-------------------碰图瞄准----------*/
 
@@ -322,7 +322,7 @@ public class DetectionAndMov : MonoBehaviour {
             LockObj.tag = "PinTu";
             LockObj.transform.parent = Sky.transform;  // 默认父对象
             LockObj.transform.localScale = new Vector3(PinTuSize, PinTuSize, PinTuSize);
-            LockObj.transform.position = (MiaoZhun.transform.forward * minDistance); //-------
+            LockObj.transform.position = (MiaoZhun.transform.position + MiaoZhun.transform.forward * minDistance); //-------
 
             LockObj.transform.GetComponent<Collider>().enabled = true;
             Instantiate(TeXiao1, LockObj.transform.position, LockObj.transform.rotation);
@@ -705,7 +705,7 @@ public class DetectionAndMov : MonoBehaviour {
                         LockObj.transform.LookAt(MiaoZhun.transform);
                         LockObj.transform.eulerAngles = new Vector3(LockObj.transform.eulerAngles.x, LockObj.transform.eulerAngles.y, AngleZ);
 
-                        LockObj.transform.position = MiaoZhun.transform.forward * minDistance; //-------
+                        LockObj.transform.position = MiaoZhun.transform.position + MiaoZhun.transform.forward * minDistance; //-------
 
                         LockObj.tag = "PinTu";
                         LockObj.transform.parent = Sky.transform;  // 默认父对象

@@ -2,7 +2,7 @@
  * Fills this Image's fillAmount by 0.008 per frame, about 125 frames. Once full, it plays audio
  * source 2, calls Reserve2.thisReserve1 on the main camera, activates the camera's first child and
  * that child's first child, and enables its LinkScene. It passes this object's grandparent name as
- * the scene to load, and does this every frame while full.
+ * the scene to load, and does this once: while that child is active, it waits.
  */
 using UnityEngine;
 using UnityEngine.VR;
@@ -37,7 +37,7 @@ public class LoadCompletedJigsawPuzzle : MonoBehaviour {
         {
             transform.GetComponent<Image>().fillAmount += 0.008f;
         }
-        else
+        else if (!LinkSceneObj.activeSelf)
         {  
             Audios = Audio.transform.GetComponents<AudioSource>();
             Audios[2].Play();

@@ -114,6 +114,12 @@ public class ScriptTests
         Assert.Equal(50, angles.y, 3);
         Assert.Equal(10, Vector3.Distance(orbit.transform.position, target.transform.position), 3);
         Assert.True(orbit.transform.position + orbit.transform.forward * 10 == target.transform.position);
+
+        OrbitCam tilted = Make("Tilted").AddComponent<OrbitCam>();
+        tilted.target = target.transform;
+        tilted.transform.rotation = Quaternion.Euler(-10, 0, 0);
+        Play.Frames(1);
+        Assert.Equal(350, tilted.transform.eulerAngles.x, 3);
     }
 
     [Fact]

@@ -57,7 +57,7 @@ public class OrbitCam : MonoBehaviour
     {
         Vector3 angles = transform.eulerAngles;
         x = angles.y;
-        y = angles.x;
+        y = angles.x > 180 ? angles.x - 360 : angles.x;
 
         // Make the rigid body not change rotation
         if (GetComponent<Rigidbody>())

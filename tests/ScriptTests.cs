@@ -123,19 +123,31 @@ public class ScriptTests
     }
 
     [Fact]
-    public void KeyAHangsTheAimedPieceOnTheAim()
+    public void KeyAHangsTheAimedPieceOnTheAimAndItFollowsTheAim()
     {
         Play.Load("Empty");
-        GameObject aim = Make("MiaoZhun"), piece = Make("7");
+        GameObject aim = Make("MiaoZhun"), piece = Make("7"), placed = Make("8"), wall = Make("Wall");
         piece.tag = "PinTu";
-        piece.AddComponent<BoxCollider>();
-        piece.transform.position = new Vector3(0, 0, 5);
+        placed.tag = "PuzzlePanelPinTu";
+        foreach (GameObject g in new[] { piece, placed, wall })
+        {
+            g.AddComponent<BoxCollider>();
+        }
+        piece.transform.position = new Vector3(3, 0, 5);
+        placed.transform.position = new Vector3(0, 0, 5);
+        wall.transform.position = new Vector3(0, 0, 10);
+        wall.transform.localScale = new Vector3(40, 40, 1);
         aim.AddComponent<ScenesMov>().MiaoZhun = aim;
         Play.Frames(1);
+        aim.transform.LookAt(piece.transform);
         Input.Press("a", true);
         Play.Frames(2);
         Assert.Equal("MiaoZhun", piece.transform.parent.name);
-        Assert.True(piece.transform.position == new Vector3(0, 0, 4.4f));
+        aim.transform.rotation = Quaternion.Euler(0, -20, 0);
+        Play.Frames(1);
+        Physics.Raycast(aim.transform.position, aim.transform.forward, out RaycastHit hit);
+        Assert.Equal("Wall", hit.collider.name);
+        Assert.True(piece.transform.position == hit.point - new Vector3(0, 0, 0.1f));
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class ScenesMov : MonoBehaviour
                         LockObj.transform.parent = MiaoZhun.transform;
                     }
                 }
-                else if (hit.collider.gameObject.tag == "PuzzlePanelPinTu")
+                else if (hit.collider.gameObject.tag == "PuzzlePanelPinTu" && Input.GetKeyDown("a"))
                 {
                     LockObj = hit.collider.gameObject;
                     Debug.Log(hit.collider.gameObject.name);
@@ -40,7 +40,8 @@ public class ScenesMov : MonoBehaviour
         }
         else
         {
-            if (LockObj.tag == "PinTu")
+            LockObj.GetComponent<Collider>().enabled = false;
+            if ((LockObj.tag == "PinTu" || LockObj.tag == "PuzzlePanelPinTu") && Physics.Raycast(MiaoZhun.transform.position, MiaoZhun.transform.forward, out hit))
             {
                 LockObj.transform.position = hit.point - new Vector3(0, 0, 0.1f);
                 Debug.Log(hit.collider.gameObject.name);

@@ -301,7 +301,7 @@ public class CreatePinTu : MonoBehaviour
                 isChongDie = false;
                 for (int y = 0; y < FanWeiGeShu[j]; y++)
                 {
-                    if (Mathf.Abs(PanduanJiaochaX[y] - pRandomAngleXED) <= 20 && Mathf.Abs(PanduanJiaochaY[y] - pRandomAngleYED) <= 20 && Mathf.Abs(PanduanJuli[y]) - pRandom <= 1)
+                    if (Mathf.Abs(PanduanJiaochaX[y] - pRandomAngleXED) <= 20 && Mathf.Abs(PanduanJiaochaY[y] - pRandomAngleYED) <= 20 && Mathf.Abs(PanduanJuli[y] - pRandom) <= 1)
                     {
                         isChongDie = true;
                         Debug.Log("!!!!!!!!!!!!!!!!!!!!!!!!!!");

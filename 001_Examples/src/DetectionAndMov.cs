@@ -64,8 +64,7 @@ public class DetectionAndMov : MonoBehaviour {
     private float maxDistance = 20;          // 父对象玩法
     private float minDistance = 3;           // 小对象玩法
     /// <summary>
-    /// The click window in seconds. The literal .2f checks in Update repeat this value, so they
-    /// must change together.
+    /// The click window in seconds.
     /// </summary>
     private float DelayClickTime = 0.2f;     // 单击时间
     private bool isDoubleClick;             // 是否双击
@@ -181,7 +180,7 @@ public class DetectionAndMov : MonoBehaviour {
 
                     isUp = true;
                     // 按下快时触发双击条件
-                    if (pTime <= .2f && Input.GetButtonDown("Fire1")) {
+                    if (pTime <= DelayClickTime && Input.GetButtonDown("Fire1")) {
 
                         isTime = false;
                         isDoubleClick = true;
@@ -190,7 +189,7 @@ public class DetectionAndMov : MonoBehaviour {
 
                         // 按下到松开用时长锁定
                     }
-                    else if (pTime >= .2f) {
+                    else if (pTime >= DelayClickTime) {
                         isClick = true;
                         isTime = false;
                         isUp = false;

@@ -88,7 +88,7 @@ public class Scene0LinkScene : MonoBehaviour
                 {
                     isUp = true;
 
-                    if (pTime <= 0.2f && Input.GetButtonDown("Fire1"))
+                    if (pTime <= DelayClickTime && Input.GetButtonDown("Fire1"))
                     {
                         Debug.Log("激发双击");
                         isTime = false;
@@ -96,7 +96,7 @@ public class Scene0LinkScene : MonoBehaviour
                         isUp = false;
                         pTime = 0;
                     }
-                    else if (pTime >= 0.2f)
+                    else if (pTime >= DelayClickTime)
                     {
                         Debug.Log("激发单击");
                         isTime = false;

@@ -16,7 +16,7 @@ public class Out : MonoBehaviour {
         doc.Load(strPath);//加载
         XmlNode root = doc.SelectSingleNode("Root");//获取根节点
         XmlNode NewScene = root.SelectSingleNode("NewScene");
-        string NewSceneString= ((XmlNode)NewScene.Attributes["Scene"]).InnerText;
+        string NewSceneString= NewScene.Attributes["Scene"].InnerText;
         int NewSceneNub = int.Parse(NewSceneString.Substring(5, NewSceneString.Length - 5));//获取最新场景序号
 
         CrrScene = SceneManager.GetActiveScene().name;

@@ -23,7 +23,7 @@ public class Reserve2 : MonoBehaviour {
         doc.Load(strPath);//加载
         XmlNode root = doc.SelectSingleNode("Root");//获取根节点
         XmlNode NewScene = root.SelectSingleNode("NewScene");
-        string NewSceneString = ((XmlNode)NewScene.Attributes["Scene"]).InnerText;
+        string NewSceneString = NewScene.Attributes["Scene"].InnerText;
         NewSceneNub = int.Parse(NewSceneString.Substring(5, NewSceneString.Length - 5));//获取最新场景序号
 
          string CrrScene = SceneManager.GetActiveScene().name;
@@ -44,7 +44,7 @@ public class Reserve2 : MonoBehaviour {
                 }
                 else
                 {
-                    if (pPinTu.transform.childCount == 0 && PuzzlePanelUp.transform.transform.childCount == 0)//保证每一个节点必须无子拼图存在
+                    if (pPinTu.transform.childCount == 0 && PuzzlePanelUp.transform.childCount == 0)//保证每一个节点必须无子拼图存在
                     {
                         reserveTime = 0;
                         thisReserve2();
@@ -140,13 +140,13 @@ public class Reserve2 : MonoBehaviour {
             string Pintuqz = pOldScene.transform.GetChild(0).transform.rotation.z.ToString();       //角度
             string Pintuqw = pOldScene.transform.GetChild(0).transform.rotation.w.ToString();       //角度
             SceneName.SetAttribute("name", SceneNeme);
-            SceneName.SetAttribute("px", Pintupx.ToString());
-            SceneName.SetAttribute("py", Pintupy.ToString());
-            SceneName.SetAttribute("pz", Pintupz.ToString());
-            SceneName.SetAttribute("rx", Pintuqx.ToString());
-            SceneName.SetAttribute("ry", Pintuqy.ToString());
-            SceneName.SetAttribute("rz", Pintuqz.ToString());
-            SceneName.SetAttribute("rw", Pintuqw.ToString());
+            SceneName.SetAttribute("px", Pintupx);
+            SceneName.SetAttribute("py", Pintupy);
+            SceneName.SetAttribute("pz", Pintupz);
+            SceneName.SetAttribute("rx", Pintuqx);
+            SceneName.SetAttribute("ry", Pintuqy);
+            SceneName.SetAttribute("rz", Pintuqz);
+            SceneName.SetAttribute("rw", Pintuqw);
             //生成场景名称，坐标旋转信息
             CompletedJigsawPuzzle.AppendChild(SceneName);
         }

@@ -14,7 +14,7 @@ using UnityEngine.UI;
  */
 public class LoadCompletedJigsawPuzzle : MonoBehaviour {
 
-    GameObject MianGamera;    // 主摄像机对象
+    GameObject MainCamera;    // 主摄像机对象
     GameObject LinkSceneObj;
     GameObject Audio;
 
@@ -22,7 +22,7 @@ public class LoadCompletedJigsawPuzzle : MonoBehaviour {
 
     void Start () {
 
-        MianGamera = Camera.main.gameObject;
+        MainCamera = Camera.main.gameObject;
         Audio = GameObject.Find("Audio");
     }
 	
@@ -30,7 +30,7 @@ public class LoadCompletedJigsawPuzzle : MonoBehaviour {
 	void Update () {
 
         // Read every frame, so the main camera must always have a first child.
-        LinkSceneObj = MianGamera.transform.GetChild(0).gameObject;     // 预制体获取对象
+        LinkSceneObj = MainCamera.transform.GetChild(0).gameObject;     // 预制体获取对象
 
 
         if (transform.GetComponent<Image>().fillAmount < 1)
@@ -43,7 +43,7 @@ public class LoadCompletedJigsawPuzzle : MonoBehaviour {
             Audios[2].Play();
                
             /*---------所需要的Bug方式处理-----*/
-            MianGamera.transform.GetComponent<Reserve2>().thisReserve1(); // 关闭场景0父对象
+            MainCamera.transform.GetComponent<Reserve2>().thisReserve1(); // 关闭场景0父对象
                                                                           /*-----------设置完毕吾罪-----------*/
 
             LinkSceneObj.SetActive(true); // 载入预制体对象

@@ -40,38 +40,38 @@ public class PinBanAction : MonoBehaviour {
         {
             if (RitTag.tag == "PuzzlePanel")
             {
-                int PinTuNun = int.Parse(RitTag.gameObject.name);
+                int PinTuNumb = int.Parse(RitTag.gameObject.name);
                 Debug.Log("进来了");
                 Debug.Log(RitTag);
-                if (PinTuNun % PinTuColumQuantity != 1)
+                if (PinTuNumb % PinTuColumQuantity != 1)
                 {
-                    if (PinBanShangDown.transform.GetChild(PinTuNun - 1 - 1).childCount != 0)
+                    if (PinBanShangDown.transform.GetChild(PinTuNumb - 1 - 1).childCount != 0)
                     {
-                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNun - 1 - 1).GetChild(0), CurPintu, 4);                        
+                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNumb - 1 - 1).GetChild(0), CurPintu, 4);                        
                     }
                     Debug.Log("进来了a");
                 }
-                if (PinTuNun % PinTuColumQuantity != 0 && isWhere)
+                if (PinTuNumb % PinTuColumQuantity != 0 && isWhere)
                 {
-                    if (PinBanShangDown.transform.GetChild(PinTuNun + 1 - 1).childCount != 0)
+                    if (PinBanShangDown.transform.GetChild(PinTuNumb + 1 - 1).childCount != 0)
                     {
-                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNun + 1 - 1).GetChild(0), CurPintu, 2);                        
+                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNumb + 1 - 1).GetChild(0), CurPintu, 2);                        
                     }
                     Debug.Log("进来了b");
                 }
-                if (PinTuNun - PinTuColumQuantity > 0 && isWhere)//拼图一定要大于零
+                if (PinTuNumb - PinTuColumQuantity > 0 && isWhere)//拼图一定要大于零
                 {
-                    if (PinBanShangDown.transform.GetChild(PinTuNun - PinTuColumQuantity - 1).childCount != 0)
+                    if (PinBanShangDown.transform.GetChild(PinTuNumb - PinTuColumQuantity - 1).childCount != 0)
                     {
-                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNun - PinTuColumQuantity - 1).GetChild(0), CurPintu, 1);                        
+                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNumb - PinTuColumQuantity - 1).GetChild(0), CurPintu, 1);                        
                     }
                     Debug.Log("进来了C");
                 }
-                if (PinTuNun + PinTuColumQuantity <= PinTurowQuantity * PinTuColumQuantity && isWhere)
+                if (PinTuNumb + PinTuColumQuantity <= PinTurowQuantity * PinTuColumQuantity && isWhere)
                 {
-                    if (PinBanShangDown.transform.GetChild(PinTuNun + PinTuColumQuantity - 1).childCount != 0)
+                    if (PinBanShangDown.transform.GetChild(PinTuNumb + PinTuColumQuantity - 1).childCount != 0)
                     {
-                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNun +PinTuColumQuantity - 1).GetChild(0), CurPintu, 3);                      
+                        isWhere = isDown(PinBanShangDown.transform.GetChild(PinTuNumb +PinTuColumQuantity - 1).GetChild(0), CurPintu, 3);                      
                     }
                     Debug.Log("进来了D");
                 }

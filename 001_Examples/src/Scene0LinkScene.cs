@@ -125,7 +125,7 @@ public class Scene0LinkScene : MonoBehaviour
                     {
                         Debug.Log("单击");
                         //单击
-                        RssetOpeartion();
+                        ResetOperation();
                     }
                     else if (isDoubleClick)
                     {
@@ -208,13 +208,13 @@ public class Scene0LinkScene : MonoBehaviour
                     else
                     {
                         Debug.Log("Fuck3");
-                        RssetOpeartion();
+                        ResetOperation();
                     }
 
                 }
                 else
                 {
-                    RssetOpeartion();
+                    ResetOperation();
                 }
             }
             else
@@ -223,21 +223,21 @@ public class Scene0LinkScene : MonoBehaviour
                 {
                     if (hit.collider.gameObject.tag != "PuzzlePanel")
                     {
-                        RssetOpeartion();
+                        ResetOperation();
 
                     }
                 }
                 else
                 {
                     Debug.Log("Fuck4");
-                    RssetOpeartion();
+                    ResetOperation();
                 }
             }
 
         }
     }
 
-    public void RssetOpeartion()
+    public void ResetOperation()
     {
         if (LockObj.transform.gameObject.name != "PaiZi" && LockObj.transform.gameObject.name != "JiangBei")
         {

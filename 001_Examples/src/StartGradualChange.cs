@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class StartGradualChange : MonoBehaviour
 {
-    float Alhpa = 1.0f;//背景Alpha值
+    float Alpha = 1.0f;//背景Alpha值
     void Start()
     {
     }
@@ -11,8 +11,8 @@ public class StartGradualChange : MonoBehaviour
 
     void Update()
     {
-        transform.GetComponent<Image>().color = new Color(0, 0, 0, Alhpa -= 0.005f);
-        if (Alhpa <= 0)
+        transform.GetComponent<Image>().color = new Color(0, 0, 0, Alpha -= 0.005f);
+        if (Alpha <= 0)
         {
             this.enabled = false;
             transform.gameObject.SetActive(false);
